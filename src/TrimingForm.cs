@@ -27,6 +27,8 @@ namespace Triming
             // Drop on the picture box is enabled here, not in the designer.
             MainPictureBox.AllowDrop = true;
             MainPictureBox.TabStop = true;
+            // Arrow keys count as input for the picture box, so they reach KeyDown instead of moving focus.
+            MainPictureBox.PreviewKeyDown += delegate (object s, PreviewKeyDownEventArgs ev) { ev.IsInputKey = ev.KeyCode >= Keys.Left && ev.KeyCode <= Keys.Down; };
 
             SrcTextBox.Text = Properties.Settings.Default.SrcText;
             DesTextBox.Text = Properties.Settings.Default.DesText;
