@@ -14,6 +14,8 @@ namespace Triming
         private int start_y;
         private int end_x;
         private int end_y;
+        private PaintEventHandler xorLinePaint;
+        private readonly object saveLock = new object();
 
         public TrimingForm()
         {
@@ -67,6 +69,11 @@ namespace Triming
 
         private void MainPictureBox_DragDrop(object sender, DragEventArgs e)
         {
+            if (e.Data.GetDataPresent(DataFormats.FileDrop) == false)
+            {
+                return;
+            }
+
             // Only the first dropped path is used.
             var data = (string[])e.Data.GetData(DataFormats.FileDrop, false);
 
@@ -149,6 +156,14 @@ namespace Triming
                 return;
             }
 
+            if (end_x <= start_x || end_y <= start_y)
+            {
+                MessageBox.Show("切抜範囲がありません。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+
+            files = Array.FindAll(files, file => check_picture_file_count(new[] { file }));
+
             StartButton.Enabled = false;
             SynthesisButton.Enabled = false;
 
@@ -175,15 +190,14 @@ namespace Triming
         }
 
         /// <summary>
-        /// Skips any path without one of these image substrings, matched anywhere in the full path,
-        /// so a folder name such as "jpg_in" also passes. Runs on worker threads and reads the crop
-        /// fields and DesTextBox only.
+        /// Skips any path that check_picture_file_count does not count as an image, so a folder
+        /// name such as "jpg_in" also passes. Runs on worker threads and reads the crop fields and
+        /// DesTextBox only.
         /// </summary>
         private void TrimingMain(string filePath)
         {
             // 画像ファイルチェック
-            if ((filePath.IndexOf("jpg") < 0) && (filePath.IndexOf("jpeg") < 0) &&
-                (filePath.IndexOf("png") < 0) && (filePath.IndexOf("gif") < 0) && (filePath.IndexOf("bmp") < 0))
+            if (!check_picture_file_count(new[] { filePath }))
             {
                 return;
             }
@@ -201,8 +215,7 @@ namespace Triming
                 g.Clear(Color.White);
             }
 
-            Bitmap fb = new Bitmap(filePath);
-
+            using (Bitmap fb = new Bitmap(filePath))
             using (Graphics g = Graphics.FromImage(desBmp))
             {
                 g.DrawImage(fb, new Rectangle(destPoint, rect.Size), rect, GraphicsUnit.Pixel);
@@ -212,20 +225,27 @@ namespace Triming
             var desSaveFile = DesTextBox.Text;
 
             // Only the base name is kept, so same-named files in different subfolders, or a.png
-            // beside a.jpg, write one output file and the last writer wins.
+            // beside a.jpg, write one output file and the last writer wins; the lock keeps two
+            // workers from writing it at once.
             desSaveFile = Path.Combine(desSaveFile, desFileName);
             desSaveFile += ".jpg";
 
-            desBmp.Save(desSaveFile, System.Drawing.Imaging.ImageFormat.Jpeg);
+            lock (saveLock)
+            {
+                desBmp.Save(desSaveFile, System.Drawing.Imaging.ImageFormat.Jpeg);
+            }
+
+            desBmp.Dispose();
         }
 
         /// <summary>
         /// The handler reads the fields at paint time, so Invalidate is enough to show the current
-        /// rectangle.
+        /// rectangle. The handler of the previous call is removed, so only one draws.
         /// </summary>
         private void DrawXORLine()
         {
-            MainPictureBox.Paint += delegate (object sender, PaintEventArgs e)
+            MainPictureBox.Paint -= xorLinePaint;
+            xorLinePaint = delegate (object sender, PaintEventArgs e)
             {
                 e.Graphics.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy; // 色を重ねずに上書
                 e.Graphics.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighSpeed; // 描画速度優先
@@ -241,6 +261,7 @@ namespace Triming
                     e.Graphics.DrawLine(pen, end_x, 0, end_x, MainPictureBox.Height);
                 }
             };
+            MainPictureBox.Paint += xorLinePaint;
 
             MainPictureBox.Invalidate();
         }
@@ -413,12 +434,15 @@ namespace Triming
         }
 
         /// <summary>
-        /// Returns true if any path contains one of the substrings after its first character.
+        /// Returns true if any path contains one of the substrings after its first character, in
+        /// upper or lower case.
         /// </summary>
         private bool check_picture_file_count(string[] files)
         {
-            foreach (var file in files)
+            foreach (var path in files)
             {
+                var file = path.ToLowerInvariant();
+
                 if ((file.IndexOf("jpg") > 0) || (file.IndexOf("jpeg") > 0) ||
                     (file.IndexOf("png") > 0) || (file.IndexOf("gif") > 0) || (file.IndexOf("bmp") > 0))
                 {
@@ -453,18 +477,19 @@ namespace Triming
                 return;
             }
 
+            files = Array.FindAll(files, file => check_picture_file_count(new[] { file }));
+
             StartButton.Enabled = false;
             SynthesisButton.Enabled = false;
 
             DrawXORLine();
 
-            MainPictureBox.Image = Image.FromFile(files[0]);
+            Image firstImage = MainPictureBox.Image = Image.FromFile(files[0]);
 
             int wid = 0;
             int hei = 0;
 
-            // Every file is opened as an image here, so a non-image file in the folder throws
-            // before any blending.
+            // Only the files that check_picture_file_count counts as images are opened.
             foreach (string strFile in files)
             {
                 using (Image tmpImage = Image.FromFile(strFile))
@@ -513,9 +538,11 @@ namespace Triming
                     g.DrawImage(bmpOne, rectOne);
                 }
 
+                bmpOne.Dispose();
+
                 // ビットマップのピクセルデータにアクセス可能にする
                 System.Drawing.Imaging.BitmapData data1 = oneSheet.LockBits(new Rectangle(0, 0, oneSheet.Width, oneSheet.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, oneSheet.PixelFormat);
-                System.Drawing.Imaging.BitmapData data2 = resultSheet.LockBits(new Rectangle(0, 0, resultSheet.Width, resultSheet.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, resultSheet.PixelFormat);
+                System.Drawing.Imaging.BitmapData data2 = resultSheet.LockBits(new Rectangle(0, 0, resultSheet.Width, resultSheet.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, resultSheet.PixelFormat);
 
                 //1ピクセルあたりのバイト数を取得（アルファチャンネルの有無にかかわらず正確に）
                 int depth = Image.GetPixelFormatSize(oneSheet.PixelFormat) / 8;
@@ -558,6 +585,9 @@ namespace Triming
 
                 MainPictureBox.Image = resultSheet;
             }
+
+            firstImage.Dispose();
+            oneSheet.Dispose();
 
             StartButton.Enabled = true;
             SynthesisButton.Enabled = true;

@@ -83,6 +83,36 @@ namespace Triming.Tests
             }
         }
 
+        /// <summary>Calls a handler, closes the message box that it shows and returns the box's caption.</summary>
+        private string CallClosingMessageBox(string name)
+        {
+            string caption = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open != form)
+                    {
+                        caption = open.Text;
+                        open.Close();
+                        break;
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                Call(name, null, EventArgs.Empty);
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+
+            return caption;
+        }
+
         private static DragEventArgs Drop(string format, object data)
         {
             return new DragEventArgs(new DataObject(format, data), 0, 0, 0, DragDropEffects.All, DragDropEffects.None);
@@ -179,6 +209,10 @@ namespace Triming.Tests
 
             Assert.Equal(new[] { 0, 0, 100, 50 }, Crop());
             Assert.Equal("   0,", Get<RadioButton>("StartXRadioButton").Text);
+
+            // Each press redraws the lines through one Paint handler, not one more each time.
+            var events = (System.ComponentModel.EventHandlerList)typeof(System.ComponentModel.Component).GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Get<PictureBox>("MainPictureBox"));
+            Assert.Single(events[typeof(Control).GetField("PaintEvent", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)].GetInvocationList());
         }
 
         [Fact]
@@ -196,8 +230,11 @@ namespace Triming.Tests
         public void StartSavesEachImageCroppedToTheRectangle()
         {
             var blueWithRed = new Rectangle(2, 1, 10, 8);
-            WriteImage(Path.Combine(src, "a.png"), 20, 10, Color.Blue, blueWithRed, Color.Red);
-            WriteImage(Path.Combine(Directory.CreateDirectory(Path.Combine(src, "sub")).FullName, "b.bmp"), 30, 30, Color.Blue, blueWithRed, Color.Red);
+            var sub = Directory.CreateDirectory(Path.Combine(src, "sub")).FullName;
+            // The text file is listed first; the upper-case name counts as an image too.
+            File.WriteAllText(Path.Combine(src, "notes.txt"), "no image");
+            WriteImage(Path.Combine(sub, "a.PNG"), 20, 10, Color.Blue, blueWithRed, Color.Red);
+            WriteImage(Path.Combine(sub, "b.bmp"), 30, 30, Color.Blue, blueWithRed, Color.Red);
             Field("start_x").SetValue(form, 2);
             Field("start_y").SetValue(form, 1);
             Field("end_x").SetValue(form, 12);
@@ -216,6 +253,12 @@ namespace Triming.Tests
                     }
                 }
             }
+
+            // Start moved past the end leaves nothing to crop: a message instead of a crash.
+            Array.ForEach(Directory.GetFiles(des), File.Delete);
+            Press(Keys.Right, Keys.Right);
+            Assert.Equal("エラー", CallClosingMessageBox("StartButton_Click"));
+            Assert.Empty(Directory.GetFiles(des));
         }
 
         [Fact]
@@ -223,6 +266,7 @@ namespace Triming.Tests
         {
             WriteImage(Path.Combine(src, "red.png"), 30, 20, Color.Red);
             WriteImage(Path.Combine(src, "green.png"), 40, 10, Color.White, new Rectangle(0, 0, 10, 10), Color.Lime);
+            File.WriteAllText(Path.Combine(src, "notes.txt"), "no image");
 
             Call("SynthesisButton_Click", null, EventArgs.Empty);
 
