@@ -215,10 +215,10 @@ namespace Triming
                 g.Clear(Color.White);
             }
 
-            using (Bitmap fb = new Bitmap(filePath))
+            using (Bitmap srcBmp = new Bitmap(filePath))
             using (Graphics g = Graphics.FromImage(desBmp))
             {
-                g.DrawImage(fb, new Rectangle(destPoint, rect.Size), rect, GraphicsUnit.Pixel);
+                g.DrawImage(srcBmp, new Rectangle(destPoint, rect.Size), rect, GraphicsUnit.Pixel);
             }
 
             var desFileName = Path.GetFileNameWithoutExtension(filePath);
@@ -616,14 +616,14 @@ namespace Triming
         {
             // Scrolls to the right edge. Example: picture 1200 wide, client 771 gives 429; a
             // smaller picture gives 0.
-            int xx = (MainPictureBox.Width - panel1.ClientSize.Width);
+            int scrollX = (MainPictureBox.Width - panel1.ClientSize.Width);
 
-            if (xx < 0)
+            if (scrollX < 0)
             {
-                xx = 0;
+                scrollX = 0;
             }
 
-            panel1.AutoScrollPosition = new Point(xx, Math.Abs(panel1.AutoScrollPosition.Y));
+            panel1.AutoScrollPosition = new Point(scrollX, Math.Abs(panel1.AutoScrollPosition.Y));
 
             MainPictureBox.Focus();
         }
@@ -631,14 +631,14 @@ namespace Triming
         private void EndYRadioButton_CheckedChanged(object sender, EventArgs e)
         {
             // Same as for X: scrolls to the bottom edge, clamped at 0 when the picture fits.
-            int yy = (MainPictureBox.Height - panel1.ClientSize.Height);
+            int scrollY = (MainPictureBox.Height - panel1.ClientSize.Height);
 
-            if (yy < 0)
+            if (scrollY < 0)
             {
-                yy = 0;
+                scrollY = 0;
             }
 
-            panel1.AutoScrollPosition = new Point(Math.Abs(panel1.AutoScrollPosition.X), yy);
+            panel1.AutoScrollPosition = new Point(Math.Abs(panel1.AutoScrollPosition.X), scrollY);
 
             MainPictureBox.Focus();
         }
