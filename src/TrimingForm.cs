@@ -43,7 +43,6 @@ namespace Triming
             end_y = MainPictureBox.Height;
 
             MainPictureBox.Location = new Point(0, 0);
-            MainPictureBox.AllowDrop = true;
 
             StartXRadioButton.Text = start_x.ToString("   0") + ",";
             StartYRadioButton.Text = start_y.ToString("   0") + ")-(";
@@ -252,7 +251,6 @@ namespace Triming
 
                 using (Pen pen = new Pen(Color.Black, 1))
                 {
-                    pen.Color = Color.Black;
                     pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
 
                     e.Graphics.DrawLine(pen, 0, start_y, MainPictureBox.Width, start_y);
