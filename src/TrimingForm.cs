@@ -161,12 +161,10 @@ namespace Triming
                 return;
             }
 
-            files = Array.FindAll(files, file => check_picture_file_count(new[] { file }));
-
             StartButton.Enabled = false;
             SynthesisButton.Enabled = false;
 
-            MainPictureBox.Image = Image.FromFile(files[0]);
+            MainPictureBox.Image = Image.FromFile(Array.Find(files, file => check_picture_file_count(new[] { file })));
 
             // Runs on the UI thread and blocks it until every file is done; the crop fields cannot
             // change meanwhile because key input is not processed.
